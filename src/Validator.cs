@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml;
 
 namespace saft_sender.Utils
@@ -6,6 +7,9 @@ namespace saft_sender.Utils
     public class Validator
     {
         private SaftSenderForm SaftSender;
+
+        // Amounts are read with this fixed culture, whose decimal separator is a comma.
+        private static readonly CultureInfo AmountCulture = CultureInfo.GetCultureInfo("pt-PT");
 
         public Validator(SaftSenderForm Sender)
         {
@@ -177,18 +181,18 @@ namespace saft_sender.Utils
                             // only shorten that list. The loop is bounded by the number of lines.
                             if (creditAmountNodes[i] != null && creditAmountNodes[i].InnerText != "0")
                             {
-                                // Convert.ToDecimal parses with the current culture. Swapping "."
-                                // for "," makes "12.50" read as 12.50 only where the culture's
-                                // decimal separator is a comma. The change applies only to the
-                                // loaded document, not to the file on disk.
+                                // SAF-T writes "." as the decimal point; swapping it for ","
+                                // makes "12.50" read as 12.50 with AmountCulture, whatever the
+                                // machine's culture. The change applies only to the loaded
+                                // document, not to the file on disk.
                                 creditAmountNodes[i].InnerText = creditAmountNodes[i].InnerText.Replace(".", ",");
-                                CalcTotalCredit += Convert.ToDecimal(creditAmountNodes[i].InnerText);
+                                CalcTotalCredit += Convert.ToDecimal(creditAmountNodes[i].InnerText, AmountCulture);
                             }
 
                             if (debitAmountNodes[i] != null && debitAmountNodes[i].InnerText != "0")
                             {
                                 debitAmountNodes[i].InnerText = debitAmountNodes[i].InnerText.Replace(".", ",");
-                                CalcTotalDebit += Convert.ToDecimal(debitAmountNodes[i].InnerText);
+                                CalcTotalDebit += Convert.ToDecimal(debitAmountNodes[i].InnerText, AmountCulture);
                             }
                         }
                     }
@@ -216,13 +220,13 @@ namespace saft_sender.Utils
                             if (creditAmountNodes[i] != null && creditAmountNodes[i].InnerText != "0")
                             {
                                 creditAmountNodes[i].InnerText = creditAmountNodes[i].InnerText.Replace(".", ",");
-                                CalcTotalCreditPayment += Convert.ToDecimal(creditAmountNodes[i].InnerText);
+                                CalcTotalCreditPayment += Convert.ToDecimal(creditAmountNodes[i].InnerText, AmountCulture);
                             }
 
                             if (debitAmountNodes[i] != null && debitAmountNodes[i].InnerText != "0")
                             {
                                 debitAmountNodes[i].InnerText = debitAmountNodes[i].InnerText.Replace(".", ",");
-                                CalcTotalDebitPayment += Convert.ToDecimal(debitAmountNodes[i].InnerText);
+                                CalcTotalDebitPayment += Convert.ToDecimal(debitAmountNodes[i].InnerText, AmountCulture);
                             }
                         }
                     }
@@ -283,10 +287,10 @@ namespace saft_sender.Utils
             decimal total = 0;
             foreach (XmlNode node in list)
             {
-                // This uses the same culture rule as the line amounts. Declared and recomputed
+                // This uses the same AmountCulture rule as the line amounts. Declared and recomputed
                 // totals must be parsed the same way, or the comparison below is meaningless.
                 node.InnerText = node.InnerText.Replace(".", ",");
-                total += Convert.ToDecimal(node.InnerText);
+                total += Convert.ToDecimal(node.InnerText, AmountCulture);
             }
             return total;
         }
