@@ -145,7 +145,7 @@ namespace saft_sender.Utils
 
                 // Select the node(s) using the XPath queries with the namespaces
                 XmlNodeList invoiceList = xmlDoc.SelectNodes("//ns:Invoice", nsManager);
-                XmlNodeList paymentList = xmlDoc.SelectNodes("//ns:Payment", nsManager);
+                XmlNodeList paymentList = xmlDoc.SelectNodes("//ns:Payments/ns:Payment", nsManager);
                 decimal CalcTotalCredit = 0;
                 decimal CalcTotalDebit = 0;
 

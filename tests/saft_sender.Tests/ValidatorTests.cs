@@ -17,7 +17,8 @@ namespace saft_sender.Tests
         private const string Invoices =
             "<SalesInvoices><TotalDebit>5.25</TotalDebit><TotalCredit>{0}</TotalCredit>" +
             "<Invoice><DocumentStatus><InvoiceStatus>N</InvoiceStatus></DocumentStatus>" +
-            "<Line><CreditAmount>60.5</CreditAmount></Line><Line><CreditAmount>39.50</CreditAmount></Line></Invoice>" +
+            "<Line><CreditAmount>60.5</CreditAmount></Line><Line><CreditAmount>39.50</CreditAmount></Line>" +
+            "<DocumentTotals><Payment><PaymentAmount>100.00</PaymentAmount></Payment></DocumentTotals></Invoice>" +
             "<Invoice><DocumentStatus><InvoiceStatus>A</InvoiceStatus></DocumentStatus>" +
             "<Line><CreditAmount>1000.00</CreditAmount></Line></Invoice>" +
             "<Invoice><DocumentStatus><InvoiceStatus>N</InvoiceStatus></DocumentStatus>" +
