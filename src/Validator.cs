@@ -79,13 +79,13 @@ namespace saft_sender.Utils
                 nsManager.AddNamespace("ns", "urn:OECD:StandardAuditFile-Tax:PT_1.04_01");
 
                 // Select the node(s) using the XPath queries with the namespaces
-                XmlNode node1 = xmlDoc.SelectSingleNode("//ns:TaxRegistrationNumber", nsManager);
+                XmlNode NifCheck = xmlDoc.SelectSingleNode("//ns:TaxRegistrationNumber", nsManager);
                 XmlNode DateStartCheck = xmlDoc.SelectSingleNode("//ns:StartDate", nsManager);
                 XmlNode DateEndCheck = xmlDoc.SelectSingleNode("//ns:EndDate", nsManager);
 
                 // A missing tax ID, StartDate or EndDate marks the file as invalid. Only the first
                 // match anywhere in the document is used.
-                if (node1 == null || DateStartCheck == null || DateEndCheck == null)
+                if (NifCheck == null || DateStartCheck == null || DateEndCheck == null)
                 {
                     SaftSender.error_message_box("SAFT: " + SaftSender.saft_file_name[index] + "!\n\nFicheiro SAFT inválido");
                     return false;
@@ -93,7 +93,7 @@ namespace saft_sender.Utils
 
                 // The tax ID is compared as exact text with the entered NIF, so the file must have
                 // no extra whitespace or formatting.
-                if (node1.InnerText != SaftSender.nifInput.ToString())
+                if (NifCheck.InnerText != SaftSender.nifInput.ToString())
                 {
                     SaftSender.error_message_box("SAFT: " + SaftSender.saft_file_name[index] + "!\n\nO NIF do ficheiro SAFT não corresponde ao NIF inserido");
                     return false;
