@@ -93,7 +93,7 @@ namespace saft_sender.Utils
 
                 // The tax ID is compared as exact text with the entered NIF, so the file must have
                 // no extra whitespace or formatting.
-                if (NifCheck.InnerText != SaftSender.nifInput.ToString())
+                if (NifCheck.InnerText != SaftSender.nifInput)
                 {
                     SaftSender.error_message_box("SAFT: " + SaftSender.saft_file_name[index] + "!\n\nO NIF do ficheiro SAFT não corresponde ao NIF inserido");
                     return false;
